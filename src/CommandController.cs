@@ -41,7 +41,7 @@ public class CommandController : MonoBehaviour
         playButton = GameObject.Find("Play");
         playButton.GetComponent<Button>().interactable = false;
         // Play stays disabled until the first command is queued.
-        playButton.GetComponent<CanvasRenderer>().SetAlpha(200);
+        playButton.GetComponent<CanvasRenderer>().SetAlpha(200 / 255f);
 
         // Order must match directions: 0 up, 1 down, 2 left, 3 right.
         sprites[0] = up;
@@ -87,7 +87,7 @@ public class CommandController : MonoBehaviour
                 button.GetComponent<CanvasRenderer>().SetAlpha(255);
             }
             playButton.GetComponent<Button>().interactable = false;
-            playButton.GetComponent<CanvasRenderer>().SetAlpha(200);
+            playButton.GetComponent<CanvasRenderer>().SetAlpha(200 / 255f);
             // The next sequence hides icons from the first slot again.
             movesDone = 0;
         }
@@ -102,7 +102,7 @@ public class CommandController : MonoBehaviour
         foreach (GameObject button in GameObject.FindGameObjectsWithTag("Buttons"))
         {
             button.GetComponent<Button>().interactable = false;
-            button.GetComponent<CanvasRenderer>().SetAlpha(200);
+            button.GetComponent<CanvasRenderer>().SetAlpha(200 / 255f);
         }
     }
 }

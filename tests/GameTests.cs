@@ -65,6 +65,7 @@ public class GameTests
     {
         var panel = Level();
         Assert.False(Interactable("Play"));
+        Assert.True(Find("Play").GetComponent<CanvasRenderer>().GetAlpha() < 1);
         panel.AddCommand(0);
         panel.AddCommand(3);
         Assert.Same(panel.right, Icon(2).texture);
@@ -84,6 +85,8 @@ public class GameTests
         var player = Find("Player").transform;
         panel.play();
         Assert.False(Interactable("Left"));
+        // Alpha runs from 0 to 1: a greyed-out button is below 1.
+        Assert.True(Find("Left").GetComponent<CanvasRenderer>().GetAlpha() < 1);
 
         Frames(move);
         Assert.Equal(0, Icon(1).GetAlpha());
@@ -96,6 +99,7 @@ public class GameTests
         Assert.Equal(0, Icon(2).GetAlpha());
         Assert.True(Interactable("Left"));
         Assert.False(Interactable("Play"));
+        Assert.True(Find("Play").GetComponent<CanvasRenderer>().GetAlpha() < 1);
 
         Frames(1);
         panel.AddCommand(3);
