@@ -6,7 +6,7 @@ public class TestPlay : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // The RawImage must already exist; the movie starts once, on Start.
-        GetComponent<RawImage>().texture = movie as MovieTexture;
+        GetComponent<RawImage>().texture = movie;
         movie.Play();
 	}
 	
